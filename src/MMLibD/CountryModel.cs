@@ -1,0 +1,8 @@
+namespace MMLibD
+{
+    public class CountryModel
+    {
+        public string CountryCode;
+        public string CountryName;
+    }
+}

@@ -1,0 +1,8 @@
+namespace MMLibD
+{
+    public class LogServiceReturnModel
+    {
+        public string SessionIdent;
+        public string Message;
+    }
+}

@@ -1,0 +1,7 @@
+namespace MMLibD
+{
+    public class UTCDateModel
+    {
+        public string uTCDate;
+    }
+}

@@ -1,0 +1,7 @@
+namespace MMLibD
+{
+    public class WebServiceCallReturnModel
+    {
+        public WebServiceCommonModel CommonSession = new WebServiceCommonModel();
+    }
+}
