@@ -25,7 +25,7 @@ namespace EvroNo
 
             string modelString = JsonConvert.SerializeObject(applicationModel); 
             WebServiceRestClient client = new WebServiceRestClient(); 
-            client.endPoint = Constants.webEndpoint + "/ApplicationLookup?Json=" + modelString; 
+            client.endPoint = Constants.webEndpoint + "/ApplicationLookup?Json=" + Uri.EscapeDataString(modelString); 
             string json = client.GetRequest("", "", out Error, out message); 
 
             if (Error || json == "") 

@@ -26,7 +26,7 @@ namespace EvroNo
 
             string modelString = JsonConvert.SerializeObject(countryModel); 
             WebServiceRestClient client = new WebServiceRestClient(); 
-            client.endPoint = Constants.webEndpoint + "/CountryList?Json=" + modelString; 
+            client.endPoint = Constants.webEndpoint + "/CountryList?Json=" + Uri.EscapeDataString(modelString); 
             string json = client.GetRequest("", "", out Error, out message); 
 
             if (Error || json == "") 

@@ -31,9 +31,8 @@ namespace EvroNo
 
             string modelString = JsonConvert.SerializeObject(executableModel); 
             WebServiceRestClient client = new WebServiceRestClient(); 
-            // The serialized model is placed in the query string as is, with no URL encoding
-            // applied.
-            client.endPoint = Constants.webEndpoint + "/ExecutableLookup?Json=" + modelString; 
+            // The serialized model is URL encoded into the query string.
+            client.endPoint = Constants.webEndpoint + "/ExecutableLookup?Json=" + Uri.EscapeDataString(modelString); 
             string json = client.GetRequest("", "", out Error, out message); 
 
             // An empty body is treated like a transport error.

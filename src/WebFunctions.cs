@@ -81,7 +81,7 @@ namespace EvroNo
                 UTCDateModel dateModel = new UTCDateModel();
                 dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
 
-                if (!DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime))
+                if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime))
                 {
                     Variables.WebUTCDateTime = MMLibD.Constants.emptyDate;
                     Variables.WebToLocalMessage = noWebMessage;
@@ -103,7 +103,7 @@ namespace EvroNo
                 UTCDateModel dateModel = new UTCDateModel();
                 dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
 
-                if (!DateTime.TryParse(dateModel.uTCDate, out firstUTCDateTime))
+                if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out firstUTCDateTime))
                 {
                     Variables.WebUTCDateTime = MMLibD.Constants.emptyDate;
                     Variables.WebToLocalMessage = noWebMessage;
@@ -155,7 +155,7 @@ namespace EvroNo
             {
                 Variables.WebConnectionSlow = true;
                 Variables.WebToLocalMessage = "Local and Web time difference is more than " + triggerSlowSpeed.ToString() + " seconds";
-                Variables.WebToLocalMessage = "Local and Web time gap is too wide";
+                Variables.WebToLocalMessage2 = "Local and Web time gap is too wide";
             }
             else
             {

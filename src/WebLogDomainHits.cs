@@ -46,7 +46,7 @@ namespace EvroNo
             string modelString = JsonConvert.SerializeObject(inModel); 
             WebLogServiceRestClient client = new WebLogServiceRestClient(); 
             client.endPoint = Constants.webLogEndpoint; 
-            client.endPoint += "/Domain?Json=" + modelString; 
+            client.endPoint += "/Domain?Json=" + Uri.EscapeDataString(modelString); 
             string json = client.PostRequest(modelString, out Error, out message); 
 
             if (Error || json == "") 

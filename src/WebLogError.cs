@@ -64,7 +64,7 @@ namespace EvroNo
             WebLogServiceRestClient client = new WebLogServiceRestClient(); 
             client.endPoint = Constants.webLogEndpoint; 
             // The same JSON goes both in the query string and in the POST body.
-            client.endPoint += "/Error?Json=" + modelString; 
+            client.endPoint += "/Error?Json=" + Uri.EscapeDataString(modelString); 
             string json = client.PostRequest(modelString, out Error, out message); 
 
             if (Error || json == "") 

@@ -25,8 +25,7 @@ namespace EvroNo
             client.endPoint = Constants.webEndpoint + "/UTCDate"; 
             json = client.GetRequest("", "", out Error, out message); 
 
-            // Unlike the other lookups, an empty body is not checked here; it reaches the
-            // deserializer.
+            // An empty body deserializes to null and fails like an invalid date below.
             if (Error) 
             { 
                 return false; 
@@ -36,7 +35,7 @@ namespace EvroNo
             dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json); 
             // On a failed parse the time is put back to the empty date, because TryParse writes
             // straight into the shared field.
-            if (!DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime)) 
+            if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime)) 
             { 
                 Variables.WebUTCDateTime = MMLibD.Constants.emptyDate; 
                 return false; 

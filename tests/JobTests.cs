@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using MMLibD;
 using ServiceStub;
 using Xunit;
@@ -46,6 +47,16 @@ namespace EvroNo.Tests
         {
             Assert.True(WebServiceFunctions.GetWebUTCDateTime());
             Assert.InRange(Variables.WebUTCDateTime, DateTime.UtcNow.AddSeconds(-5), DateTime.UtcNow.AddSeconds(5));
+
+            // A reply with status OK and an empty body is a failed read, not a crash.
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:59862/api/");
+            listener.Start();
+            listener.BeginGetContext(result => listener.EndGetContext(result).Response.Close(), null);
+            Constants.webEndpoint = "http://localhost:59862/api";
+            Assert.False(WebServiceFunctions.GetWebUTCDateTime());
+            Assert.Equal(MMLibD.Constants.emptyDate, Variables.WebUTCDateTime);
+            listener.Stop();
         }
 
         [Fact]
@@ -108,13 +119,14 @@ namespace EvroNo.Tests
             LogServiceErrorModel error = new LogServiceErrorModel();
             error.SessionIdent = "S1";
             error.Message = new string('m', 1000);
+            error.SQLQuery = "SELECT Name FROM Client WHERE Name LIKE '%A&B #1+' " + new string('x', 3000);
             LogServiceReturnModel reply;
 
             Assert.True(new WebLogError().Log(error, out reply));
             Assert.Equal("S1", reply.SessionIdent);
             Assert.Equal("Error record logged", reply.Message);
             Assert.Equal(900, error.Message.Length);
-            Assert.Equal("", error.SQLQuery);
+            Assert.Equal("", error.Referrer);
         }
 
         [Fact]
@@ -122,6 +134,7 @@ namespace EvroNo.Tests
         {
             LogServiceDomainModel hit = new LogServiceDomainModel();
             hit.DomainName = "localhost";
+            hit.QueryString = "id=1&page=2#top";
             LogServiceReturnModel reply;
 
             Assert.True(new WebLogDomainHits().Log(hit, out reply));

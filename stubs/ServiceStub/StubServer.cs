@@ -1,7 +1,7 @@
 // Stand-in for the maker's web service (Constants.webEndpoint) and logging service
 // (Constants.webLogEndpoint), which can't be had here. It answers only the routes that EvroNo
-// calls, from the rows of ServiceData.json, and appends logged records to ServiceStub.log in the
-// temp folder.
+// calls, from the rows of ServiceData.json, and appends logged records (the query's Json, or the
+// body when the query has none) to ServiceStub.log in the temp folder.
 using System;
 using System.Globalization;
 using System.IO;
@@ -78,7 +78,8 @@ namespace ServiceStub
                     case "/Domain":
                         if (request.HttpMethod == "POST" || request.HttpMethod == "PUT")
                         {
-                            reply = Log(route.Substring(1), new StreamReader(request.InputStream).ReadToEnd());
+                            string record = new StreamReader(request.InputStream).ReadToEnd();
+                            reply = Log(route.Substring(1), string.IsNullOrEmpty(request.QueryString["Json"]) ? record : request.QueryString["Json"]);
                             break;
                         }
                         goto default;
