@@ -78,8 +78,7 @@ namespace EvroNo
             }
             else
             {
-                UTCDateModel dateModel = new UTCDateModel();
-                dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
+                UTCDateModel dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
 
                 if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime))
                 {
@@ -100,8 +99,7 @@ namespace EvroNo
             }
             else
             {
-                UTCDateModel dateModel = new UTCDateModel();
-                dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
+                UTCDateModel dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
 
                 if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out firstUTCDateTime))
                 {
@@ -117,9 +115,7 @@ namespace EvroNo
 
             int days = (int)Variables.WebToLocalUTCDifference.TotalDays;
             int hours = (int)Variables.WebToLocalUTCDifference.TotalHours;
-            int mins = (int)Variables.WebToLocalUTCDifference.TotalMinutes;
             int secs = (int)Variables.WebToLocalUTCDifference.TotalSeconds;
-            int millisecs = (int)Variables.WebToLocalUTCDifference.TotalMilliseconds;
 
             // Any whole day or hour difference counts as a mismatch even if the seconds test would
             // pass; secs holds the total signed seconds, e.g. -45 with a 30 second trigger is a

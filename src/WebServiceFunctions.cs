@@ -31,8 +31,7 @@ namespace EvroNo
                 return false; 
             } 
 
-            UTCDateModel dateModel = new UTCDateModel(); 
-            dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json); 
+            UTCDateModel dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json); 
             // On a failed parse the time is put back to the empty date, because TryParse writes
             // straight into the shared field.
             if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out Variables.WebUTCDateTime)) 
