@@ -52,7 +52,7 @@ namespace EvroNo
             Variables.WebToLocalException = "";
 
             #region local_variables 
-            DateTime firstUTCDateTime = MMLibD.Constants.emptyDate;
+            DateTime secondUTCDateTime = MMLibD.Constants.emptyDate;
             TimeSpan timeSpanOfInterest = Variables.WebToLocalUTCDifference;
             int totalTimeDifference;
             Boolean Error = false;
@@ -101,7 +101,7 @@ namespace EvroNo
             {
                 UTCDateModel dateModel = JsonConvert.DeserializeObject<UTCDateModel>(json);
 
-                if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out firstUTCDateTime))
+                if (dateModel == null || !DateTime.TryParse(dateModel.uTCDate, out secondUTCDateTime))
                 {
                     Variables.WebUTCDateTime = MMLibD.Constants.emptyDate;
                     Variables.WebToLocalMessage = noWebMessage;
@@ -145,7 +145,7 @@ namespace EvroNo
 
             // Seconds between the two server readings, e.g. 12:00:00 then 12:00:07 gives 7, which
             // exceeds the default 5 and marks the connection slow.
-            timeSpanOfInterest = firstUTCDateTime - Variables.WebUTCDateTime;
+            timeSpanOfInterest = secondUTCDateTime - Variables.WebUTCDateTime;
             totalTimeDifference = (int)timeSpanOfInterest.TotalSeconds;
             if (totalTimeDifference > triggerSlowSpeed)
             {
